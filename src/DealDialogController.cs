@@ -1,0 +1,65 @@
+using System.Collections;
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+
+/// <summary>
+/// This accepts a car deal, adds the cash to the save data, counts the on-screen cash up, and then
+/// plays a cut-scene.
+/// </summary>
+public class DealDialogController : MonoBehaviour
+{
+
+
+    public int dealAmount;
+    public TextMeshProUGUI currentCashTM;
+
+    public GameObject AnimationPrefab; 
+    public Transform location;
+
+    public bool set_1,set_2;
+    
+    public void DealDone()
+    {
+        // The saved cash is updated first, so the total is kept even if the count-up animation is
+        // cut short.
+        PlayerPrefs.SetInt("currentCash",PlayerPrefs.GetInt("currentCash")+dealAmount);
+        StartCoroutine(AddCash(dealAmount,25000));
+    }
+
+    IEnumerator AddCash(int amount,int multiplier)
+    {
+        print("cash Is Adding Amount : "+amount+"   multiplier "+multiplier);
+        // The count-up is shown in whole steps. For example, an amount of 60000 with a step of
+        // 25000 runs three times and shows 75000, so the display can overshoot the saved value.
+        for (int a = 0; a < amount; a += multiplier)
+        {
+            print("ADDING");
+            yield return new WaitForSeconds(.05f);
+            print("After");
+            // This throws if the text does not already hold a plain integer.
+            currentCashTM.text = (int.Parse(currentCashTM.text) + multiplier).ToString();
+        }
+
+        GameObject temp = Instantiate(AnimationPrefab, location.position, Quaternion.identity);
+        if (set_1)
+        {
+            temp.GetComponent<CutSceneController>().set_1.SetActive(true);
+        }
+        else
+        {
+            // Any value other than set_1 falls through to set_2.
+            temp.GetComponent<CutSceneController>().set_2.SetActive(true);
+        }
+
+        // This hides the first object tagged Controller, which is expected to be the player's
+        // vehicle controller.
+        GameObject.FindGameObjectWithTag("Controller").gameObject.SetActive(false);
+        gameObject.SetActive(false);
+
+        
+
+    }
+
+
+}
