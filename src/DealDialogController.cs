@@ -30,15 +30,13 @@ public class DealDialogController : MonoBehaviour
     IEnumerator AddCash(int amount,int multiplier)
     {
         print("cash Is Adding Amount : "+amount+"   multiplier "+multiplier);
-        // The count-up is shown in whole steps. For example, an amount of 60000 with a step of
-        // 25000 runs three times and shows 75000, so the display can overshoot the saved value.
         for (int a = 0; a < amount; a += multiplier)
         {
             print("ADDING");
             yield return new WaitForSeconds(.05f);
             print("After");
             // This throws if the text does not already hold a plain integer.
-            currentCashTM.text = (int.Parse(currentCashTM.text) + multiplier).ToString();
+            currentCashTM.text = (int.Parse(currentCashTM.text) + System.Math.Min(multiplier, amount - a)).ToString();
         }
 
         GameObject temp = Instantiate(AnimationPrefab, location.position, Quaternion.identity);

@@ -2,13 +2,15 @@ using UnityEngine;
 using UnityEngine.UI; 
 
 /// <summary>
-/// This holds the offer amount; ShowDealDialog does nothing yet.
+/// This sits on a deal dialog and shows it with its offer amount.
 /// </summary>
 public class DealHandlingScript : MonoBehaviour
 {
     public int offerDeal;
     public void ShowDealDialog()
     {
+        GetComponent<DealDialogController>().dealAmount = offerDeal;
+        gameObject.SetActive(true);
     }
 
 }

@@ -47,8 +47,6 @@ public class DetectTapOnGameObject : MonoBehaviour
                         // Cash is taken from the save data at once, and the counter on screen
                         // counts down to match.
                         PlayerPrefs.SetInt("currentCash",PlayerPrefs.GetInt("currentCash")- jobsAmount[0]);
-                        // The step sizes differ by shutter; a price that is not a multiple of its
-                        // step leaves the display lower than the saved cash.
                         StartCoroutine(HelperMethods.Instance.ReductCash(jobsAmount[0], 40000));
                         shutters[0].GetComponent<Animator>().enabled = true;
                         // The six seconds leave time for the shutter animation and the dialog
@@ -70,8 +68,7 @@ public class DetectTapOnGameObject : MonoBehaviour
 
                     if (PlayerPrefs.GetInt("currentCash") >= jobsAmount[1])
                     {
-                        // This reuses the dialog's current text and does not set a success
-                        // message.
+                        successfullBuyedDialog.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "You Succesfully Unlock Your Second Job!";
                         successfullBuyedDialog.SetActive(true);
                         PlayerPrefs.SetInt("currentCash", PlayerPrefs.GetInt("currentCash") - jobsAmount[1]);
                         StartCoroutine(HelperMethods.Instance.ReductCash(jobsAmount[1], 10000));
@@ -89,6 +86,7 @@ public class DetectTapOnGameObject : MonoBehaviour
                     print("S3");
                     if (PlayerPrefs.GetInt("currentCash") >= jobsAmount[2])
                     {
+                        successfullBuyedDialog.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "You Succesfully Unlock Your Third Job!";
                         successfullBuyedDialog.SetActive(true);
                         PlayerPrefs.SetInt("currentCash", PlayerPrefs.GetInt("currentCash") - jobsAmount[2]);
                         StartCoroutine(HelperMethods.Instance.ReductCash(jobsAmount[2], 100000));
@@ -107,8 +105,12 @@ public class DetectTapOnGameObject : MonoBehaviour
                     print("S4");
                     if (PlayerPrefs.GetInt("currentCash") >= jobsAmount[3])
                     {
-                        // Only the dialog opens here; no cash is deducted and no animation plays.
+                        successfullBuyedDialog.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "You Succesfully Unlock Your Fourth Job!";
                         successfullBuyedDialog.SetActive(true);
+                        PlayerPrefs.SetInt("currentCash", PlayerPrefs.GetInt("currentCash") - jobsAmount[3]);
+                        StartCoroutine(HelperMethods.Instance.ReductCash(jobsAmount[3], 100000));
+                        shutters[3].GetComponent<Animator>().enabled = true;
+                        Invoke("ShowMissionCompleteScreen", 6.0f);
                     }
                     else
                     {

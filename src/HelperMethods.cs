@@ -43,15 +43,15 @@ public class HelperMethods : MonoBehaviour
     }
     public void BtnRateUS()
     {
-
+        Application.OpenURL("https://play.google.com/store/apps/details?id=" + ConsoliAds.Instance.bundleIdentifier);
     }
     public void BtnMoreGames()
     {
-
+        Application.OpenURL(ConsoliAds.Instance.MoreFunURL());
     }
     public void BtnRemoveAds()
     {
-
+        GSF_InAppController.Instance.BuyInAppProduct(0);
     }
 
     public void btnNext()
@@ -83,7 +83,7 @@ public class HelperMethods : MonoBehaviour
         {
             yield return new WaitForSeconds(.05f);
             // This throws if the displayed text is not an integer.
-            currentCashTM.text = (int.Parse(currentCashTM.text) - multiplier).ToString();
+            currentCashTM.text = (int.Parse(currentCashTM.text) - System.Math.Min(multiplier, amount - a)).ToString();
         }
     }
 
@@ -104,8 +104,7 @@ public class HelperMethods : MonoBehaviour
     {
         if(PlayerPrefs.GetInt("RemoveAds") == 0)
         {
-            // The int range excludes its upper bound, so this always passes 3.
-            ConsoliAds.Instance.ShowInterstitial(Random.Range(3,4));
+            ConsoliAds.Instance.ShowInterstitial(Random.Range(3,5));
         }
         missionCompleteScreen.SetActive(true);
     }
@@ -117,7 +116,7 @@ public class HelperMethods : MonoBehaviour
         for (int a = 0; a < amount; a += multiplier)
         {
             yield return new WaitForSeconds(.05f);
-            currentCashTM.text = (int.Parse(currentCashTM.text) + multiplier).ToString();
+            currentCashTM.text = (int.Parse(currentCashTM.text) + System.Math.Min(multiplier, amount - a)).ToString();
         }
         // The completion screen follows two seconds after the count-up ends.
         Invoke("ShowMissionCompleteScreen", 2.0f);
