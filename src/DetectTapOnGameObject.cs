@@ -49,6 +49,7 @@ public class DetectTapOnGameObject : MonoBehaviour
                         PlayerPrefs.SetInt("currentCash",PlayerPrefs.GetInt("currentCash")- jobsAmount[0]);
                         StartCoroutine(HelperMethods.Instance.ReductCash(jobsAmount[0], 40000));
                         shutters[0].GetComponent<Animator>().enabled = true;
+                        hit.transform.GetComponent<Collider>().enabled = false;
                         // The six seconds leave time for the shutter animation and the dialog
                         // before the completion screen appears.
                         Invoke("ShowMissionCompleteScreen", 6.0f);
@@ -73,6 +74,7 @@ public class DetectTapOnGameObject : MonoBehaviour
                         PlayerPrefs.SetInt("currentCash", PlayerPrefs.GetInt("currentCash") - jobsAmount[1]);
                         StartCoroutine(HelperMethods.Instance.ReductCash(jobsAmount[1], 10000));
                         shutters[1].GetComponent<Animator>().enabled = true;
+                        hit.transform.GetComponent<Collider>().enabled = false;
                         Invoke("ShowMissionCompleteScreen", 6.0f);
                     }
                     else
@@ -91,6 +93,7 @@ public class DetectTapOnGameObject : MonoBehaviour
                         PlayerPrefs.SetInt("currentCash", PlayerPrefs.GetInt("currentCash") - jobsAmount[2]);
                         StartCoroutine(HelperMethods.Instance.ReductCash(jobsAmount[2], 100000));
                         shutters[2].GetComponent<Animator>().enabled = true;
+                        hit.transform.GetComponent<Collider>().enabled = false;
                         Invoke("ShowMissionCompleteScreen", 6.0f);
                     }
                     else
@@ -110,6 +113,7 @@ public class DetectTapOnGameObject : MonoBehaviour
                         PlayerPrefs.SetInt("currentCash", PlayerPrefs.GetInt("currentCash") - jobsAmount[3]);
                         StartCoroutine(HelperMethods.Instance.ReductCash(jobsAmount[3], 100000));
                         shutters[3].GetComponent<Animator>().enabled = true;
+                        hit.transform.GetComponent<Collider>().enabled = false;
                         Invoke("ShowMissionCompleteScreen", 6.0f);
                     }
                     else

@@ -8,8 +8,8 @@ public class MissionCompleteController : MonoBehaviour
     private void OnEnable()
     {
         Time.timeScale = 0;
-        // Each activation adds one, so showing the screen twice skips a level.
-        PlayerPrefs.SetInt("gameProgression",PlayerPrefs.GetInt("gameProgression") + 1); 
+        // Progression rises only to the level after the one played, so a replay or a second showing skips no level.
+        PlayerPrefs.SetInt("gameProgression",System.Math.Max(PlayerPrefs.GetInt("gameProgression"), UserStatsHolder.Instance.selectedLevelID + 1)); 
         GP_SoundManager.Instance.TriggerWinSound();
     }
  

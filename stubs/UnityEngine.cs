@@ -337,7 +337,7 @@ namespace UnityEngine
         }
     }
 
-    public class Collider : Component { }
+    public class Collider : Component { public bool enabled = true; }
 
     public class Animator : Behaviour { }
 
@@ -360,10 +360,10 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>Hits the nearest active Collider whose position lies within half a unit of the ray.</summary>
+        /// <summary>Hits the nearest active, enabled Collider whose position lies within half a unit of the ray.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            Transform t = Engine.All().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Collider>()).Where(c => c is not null).Select(c => c.transform)
+            Transform t = Engine.All().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Collider>()).Where(c => c is not null && c.enabled).Select(c => c.transform)
                 .Where(c => c.position.z >= ray.origin.z && Math.Pow(c.position.x - ray.origin.x, 2) + Math.Pow(c.position.y - ray.origin.y, 2) <= .25)
                 .OrderBy(c => c.position.z).FirstOrDefault();
             hitInfo = new RaycastHit { transform = t };

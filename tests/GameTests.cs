@@ -114,6 +114,7 @@ public class GameTests
     [Fact]
     public void HandOffMovesControlToTheSecondCarThenCompletes()
     {
+        PlayerPrefs.SetInt("gameProgression", 1);
         StartLevel(1);
         Play("drive Detector1");
         Assert.False(Find("Car1").GetComponent<RCC_CarControllerV3>().enabled);
@@ -130,7 +131,7 @@ public class GameTests
         Play("wait 0.2");
         Assert.True(Find("MissionComplete").activeSelf);
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(1, PlayerPrefs.GetInt("gameProgression"));
+        Assert.Equal(2, PlayerPrefs.GetInt("gameProgression"));
         Assert.Matches("interstitial [34]", output.ToString());
         Assert.Contains("sound win", output.ToString());
     }
@@ -138,6 +139,8 @@ public class GameTests
     [Fact]
     public void GarageSellsAnAffordableJob()
     {
+        // A replay of the first level: it unlocks nothing further.
+        PlayerPrefs.SetInt("gameProgression", 2);
         StartLevel(0);
         Play("drive Checkpoint1");
         Assert.True(Find("GarageGate").GetComponent<Animator>().enabled);
@@ -152,9 +155,13 @@ public class GameTests
         Assert.Equal("20000", Text("Cash"));
         Assert.Equal("You Succesfully Unlock Your First Job!", Text("BoughtText"));
         Assert.True(Find("Shutter_1").GetComponent<Animator>().enabled);
-        Play("wait 5.6");
+        // A bought shutter tapped again, with cash enough, is not paid for twice.
+        PlayerPrefs.SetInt("currentCash", 50000);
+        Play("tap Shutter_1", "wait 5.6");
+        Assert.Equal(50000, PlayerPrefs.GetInt("currentCash"));
         Assert.True(Find("MissionComplete").activeSelf);
         Assert.False(Find("TapDetector").activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("gameProgression"));
     }
 
     [Fact]
