@@ -23,11 +23,11 @@ public class CarCollisionDetector : MonoBehaviour
         {
             // This assumes the entering collider sits directly under the car root that holds the
             // controller, so its parent is the car.
-            col.gameObject.transform.parent.gameObject.GetComponent<RCC_CarControllerV3>().enabled = false;
-            secondCar.gameObject.GetComponent<RCC_CarControllerV3>().enabled = true;
+            col.transform.parent.GetComponent<RCC_CarControllerV3>().enabled = false;
+            secondCar.GetComponent<RCC_CarControllerV3>().enabled = true;
             // The minimap follows the car whose ID is the second entry in the level's carsIDs,
             // matching the car that secondCar was set to.
-            GameObject.FindGameObjectWithTag("MiniMap").gameObject.GetComponent<MiniMapCarAssignerScript>().AssignCar(GameObject.FindGameObjectWithTag("LevelController").GetComponent<Level_Controller>().carsIDs[1]);
+            GameObject.FindGameObjectWithTag("MiniMap").GetComponent<MiniMapCarAssignerScript>().AssignCar(GameObject.FindGameObjectWithTag("LevelController").GetComponent<Level_Controller>().carsIDs[1]);
             // The wait gives the player time to move away before the next detector arms.
             Invoke("EnablingSecondCollisionDetector", 2.0f);
         }

@@ -46,7 +46,7 @@ public class CheckPointDetector : MonoBehaviour
            // The alert text is expected on the dialog's first child.
            genericAlertDialog.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "Tap On the Shutter You Want To Unlock!";
            genericAlertDialog.SetActive(true);
-           this.gameObject.gameObject.SetActive(false);
+           gameObject.SetActive(false);
         }
 
 

@@ -52,7 +52,7 @@ public class DealDialogController : MonoBehaviour
 
         // This hides the first object tagged Controller, which is expected to be the player's
         // vehicle controller.
-        GameObject.FindGameObjectWithTag("Controller").gameObject.SetActive(false);
+        GameObject.FindGameObjectWithTag("Controller").SetActive(false);
         gameObject.SetActive(false);
 
         

@@ -171,6 +171,6 @@ public class HelperMethods : MonoBehaviour
     {
         successPanel.SetActive(true);
         // The text target is the first grandchild of the success panel.
-        StartCoroutine(Typer(successTM, successPanel.transform.GetChild(0).transform.GetChild(0).GetComponent<TextMeshProUGUI>()));
+        StartCoroutine(Typer(successTM, successPanel.transform.GetChild(0).GetChild(0).GetComponent<TextMeshProUGUI>()));
     }
 }

@@ -59,7 +59,7 @@ public class Level_Controller : MonoBehaviour {
                 // Each carsIDs value is a child index in the prefab, and carsPostions needs the
                 // same length.
                 usedController.transform.GetChild(carsIDs[a]).gameObject.SetActive(true);
-                usedController.transform.GetChild(carsIDs[a]).transform.position = new Vector3(carsPostions[a].position.x, carsPostions[a].position.y, carsPostions[a].position.z);
+                usedController.transform.GetChild(carsIDs[a]).position = carsPostions[a].position;
 
                 // Only the first car starts drivable; CarCollisionDetector hands control on later.
                 if(a == 0)
@@ -79,14 +79,14 @@ public class Level_Controller : MonoBehaviour {
                 usedController.transform.GetChild(carsIDs[a]).gameObject.SetActive(true);
                 // In this level type, every listed car is drivable at once.
                 usedController.transform.GetChild(carsIDs[a]).GetComponent<RCC_CarControllerV3>().enabled = true;
-                usedController.transform.GetChild(carsIDs[a]).transform.position = new Vector3(carsPostions[a].position.x, carsPostions[a].position.y, carsPostions[a].position.z);
+                usedController.transform.GetChild(carsIDs[a]).position = carsPostions[a].position;
 
             }
         }
         else if(levelType == 3)
         {
             // The tank is expected to be child 1 of the prefab.
-            usedController.transform.GetChild(1).transform.position = new Vector3(tankSpawnPoint[0].position.x, tankSpawnPoint[0].position.y, tankSpawnPoint[0].position.z);
+            usedController.transform.GetChild(1).position = tankSpawnPoint[0].position;
         }
         else if(levelType == 4)
         {
@@ -98,13 +98,13 @@ public class Level_Controller : MonoBehaviour {
 
     private void Start()
     {
-        StartCoroutine(HelperMethods.Instance.Typer(missionDescription,missionDescriptionScreen.transform.GetChild(0).gameObject.transform.GetChild(0).GetComponent<TextMeshProUGUI>()));
+        StartCoroutine(HelperMethods.Instance.Typer(missionDescription,missionDescriptionScreen.transform.GetChild(0).GetChild(0).GetComponent<TextMeshProUGUI>()));
         missionDescriptionScreen.SetActive(true);
         // This runs in Start, after OnEnable has spawned the cars, so secondCar gets a live
         // object.
         if(levelType == 1 && carsPostions.Length > 1)
         {
-            GameObject.FindGameObjectWithTag("CarCollisionDetector").gameObject.GetComponent<CarCollisionDetector>().secondCar = usedController.transform.GetChild(carsIDs[1]).gameObject ;
+            GameObject.FindGameObjectWithTag("CarCollisionDetector").GetComponent<CarCollisionDetector>().secondCar = usedController.transform.GetChild(carsIDs[1]).gameObject ;
         }
     }
 

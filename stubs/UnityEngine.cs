@@ -166,7 +166,6 @@ namespace UnityEngine
         }
 
         internal override bool Gone => destroyed;
-        public GameObject gameObject => this;
         public Transform transform => (Transform)components[0];
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (up is null || up.activeInHierarchy);
