@@ -39,15 +39,15 @@ public class DealDialogController : MonoBehaviour
             currentCashTM.text = (int.Parse(currentCashTM.text) + System.Math.Min(multiplier, amount - a)).ToString();
         }
 
-        GameObject temp = Instantiate(AnimationPrefab, location.position, Quaternion.identity);
+        GameObject cutScene = Instantiate(AnimationPrefab, location.position, Quaternion.identity);
         if (set_1)
         {
-            temp.GetComponent<CutSceneController>().set_1.SetActive(true);
+            cutScene.GetComponent<CutSceneController>().set_1.SetActive(true);
         }
         else
         {
             // Any value other than set_1 falls through to set_2.
-            temp.GetComponent<CutSceneController>().set_2.SetActive(true);
+            cutScene.GetComponent<CutSceneController>().set_2.SetActive(true);
         }
 
         // This hides the first object tagged Controller, which is expected to be the player's

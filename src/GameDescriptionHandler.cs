@@ -27,12 +27,12 @@ public class GameDescriptionHandler : MonoBehaviour
     IEnumerator Typer(string instruction, TextMeshProUGUI textBox)
     {
         yield return new WaitForSeconds(0.04f);
-        foreach (char characters in instruction)
+        foreach (char character in instruction)
         {
             // This needs the MMSoundManager instance, which is set in its Start, to exist by this
             // point.
             MMSoundManager.Instance.TriggerTypingEffect();
-            textBox.text = textBox.text + characters;
+            textBox.text = textBox.text + character;
             yield return new WaitForSeconds(0.04f);
 
         }

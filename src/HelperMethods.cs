@@ -93,10 +93,10 @@ public class HelperMethods : MonoBehaviour
     {
         // This turns back on every GraphicRaycaster in the scene, including any that were
         // disabled.
-        GraphicRaycaster[] ray = FindObjectsOfType(typeof(GraphicRaycaster)) as GraphicRaycaster[];
-        for (int i = 0; i < ray.Length; i++)
+        GraphicRaycaster[] raycasters = FindObjectsOfType(typeof(GraphicRaycaster)) as GraphicRaycaster[];
+        for (int i = 0; i < raycasters.Length; i++)
         {
-            ray[i].enabled = true;
+            raycasters[i].enabled = true;
         }
     }
 
@@ -130,10 +130,10 @@ public class HelperMethods : MonoBehaviour
     public IEnumerator Typer(string instruction, TextMeshProUGUI textBox)
     {
         yield return new WaitForSeconds(0.04f);
-        foreach (char characters in instruction)
+        foreach (char character in instruction)
         {
             GP_SoundManager.Instance.TriggerTypingEffect();
-            textBox.text = textBox.text + characters;
+            textBox.text = textBox.text + character;
             yield return new WaitForSeconds(0.04f);
 
 
